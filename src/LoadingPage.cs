@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadingPage : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	public void ieRequestToLoadNextScene()
+	{
+		// Nothing loads when no target scene was set.
+		if(GameEnums.sSceneToBeLoaded == string.Empty)
+		{
+			return;
+		}
+		SceneManager.LoadScene(GameEnums.sSceneToBeLoaded );
+	}
+}
