@@ -62,7 +62,7 @@ public class LevelSelection : MonoBehaviour {
 
 	public void ShowStore()
 	{
-			
+		iTween.ScaleTo(StorePopUp, iTween.Hash("x",1,"y",1,"time",2,"delay",0.2f,"easetype", iTween.EaseType.easeOutExpo));
 	}
 
 	public void CheckForLocks()

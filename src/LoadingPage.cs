@@ -5,7 +5,8 @@ public class LoadingPage : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		// A short wait, so that the spinner shows.
+		Invoke("ieRequestToLoadNextScene", 1f);
 	}
 	
 	public void ieRequestToLoadNextScene()

@@ -35,6 +35,9 @@ public class MenuManager : MonoBehaviour {
 
 	void showStoreBtn()
 	{
+		// The garage's coins-plus button sets the index to 2 to open the store here.
+		if (GameEnums.iMenuEnableIndex == 2)
+			showStore();
 	}
 
 	static Dictionary<string,int> aj;

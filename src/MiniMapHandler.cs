@@ -35,8 +35,8 @@ public class MiniMapHandler : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () 
 	{
-		// The minimap updates only while GameManger.buttonClick is defaultState.
-		if(GameManger.instance.buttonClick == GameManger.ButtonState.defaultState)
+		// The minimap updates only while the level is played (GameManger.GameState.ingameState).
+		if(GameManger.instance.buttonClick == GameManger.GameState.ingameState)
 		{
 			UpdateMinimapPositionBasedOnDistanceBetweenEnemyAndPlayer();
 		}

@@ -207,11 +207,10 @@ public class TrainSelectionHandler : MonoBehaviour {
 	}
 	
 	IEnumerator RequestToLoadNextScene(float levelTime, string levelName, string nextLevelLoad) {
-		// Stored in shared state before the wait so other scenes can read which scene is loading;
-		// levelName is not used.
+		// Stored in shared state before the wait, so that the Loading scene moves on to it.
 		GameEnums.sSceneToBeLoaded = nextLevelLoad;
 		yield return new WaitForSeconds(levelTime);
-		SceneManager.LoadScene(GameEnums.sSceneToBeLoaded);
+		SceneManager.LoadScene(levelName);
 	}
 
 
