@@ -31,7 +31,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public bool activeSelf = true;
+		public bool activeSelf { get; internal set; } = true;
 		internal bool kept, asset;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
