@@ -46,7 +46,9 @@ public static class Program
 	static void Click(string name, string method, object arg)
 	{
 		GameObject g = GameObject.Find(name);
-		if (g == null) Console.WriteLine("No active object " + name);
+		// The store's purchase handlers are the billing's to call on a completed purchase, and there is no billing here.
+		if (method.EndsWith("Purchase")) Console.WriteLine(method + " is called by the billing only");
+		else if (g == null) Console.WriteLine("No active object " + name);
 		else g.SendMessage(method, arg);
 	}
 

@@ -71,7 +71,6 @@ public class JobTests : GameTest
 	[Fact]
 	public void FirstStartIsCountedOnce()
 	{
-		PlayerPrefs.SetInt("UniqueUser", 0);
 		Engine.Reset();
 		var listener = new TcpListener(IPAddress.Loopback, 0);
 		listener.Start();
