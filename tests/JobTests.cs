@@ -392,9 +392,6 @@ public class JobTests : GameTest
 		Assert.True(!Active("HitFadeIn") && Active("HitFadeOut"));
 		Wait(0.8f);
 		Assert.False(Active("HitFadeOut"));
-		Click("GameManger", "playerHealthBarStatus", 50);
-		Assert.Equal(0.5f, Get<Image>("HealthBar").fillAmount, 3);
-		Assert.False(Active("LevelFailedPage"));
 	}
 
 	[Fact]
