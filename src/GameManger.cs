@@ -243,7 +243,7 @@ public class GameManger : MonoBehaviour
             healthValue / playerSheild[tankNo];
 
         if (playerHealthBar.GetComponent<Image>()
-            .fillAmount < 0.1)
+            .fillAmount < 0.1 && buttonClick != GameState.levelFailedState)
         {
             showLevelFailPopUp();
         }
@@ -274,6 +274,7 @@ public class GameManger : MonoBehaviour
 
     public void resumeLevel()
     {
+        buttonClick = GameState.ingameState;
         pausePage.SetActive(false);
     }
 

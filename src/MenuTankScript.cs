@@ -8,8 +8,8 @@ public class MenuTankScript : MonoBehaviour {
 	public GameObject maniGun;
 	float i;
 	/// <summary>
-	/// Static, so the wheel scripts read one shared flag, and its value outlives this object and
-	/// scene reloads.
+	/// Static, so the wheel scripts read one shared flag; cleared at each Start, so the tank drives
+	/// in again on every menu visit.
 	/// </summary>
 	public static bool stopTank;
 	public static MenuTankScript instance;
@@ -17,6 +17,7 @@ public class MenuTankScript : MonoBehaviour {
 	void Start () 
 	{
 		instance = this;
+		stopTank = false;
 	}
 	
 	// Update is called once per frame

@@ -260,6 +260,7 @@ public class TrainSelectionHandler : MonoBehaviour {
                 break;
 
             case "rateUsPopUp":
+                RateUsPopUp.SetActive(true);
                 SoundManager.instance.playButtonClick();
                 break;
 		case "buyBtn":

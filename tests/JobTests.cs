@@ -404,6 +404,9 @@ public class JobTests : GameTest
 		Assert.True(Active("PausePage"));
 		Click("GameManger", "resumeLevel");
 		Assert.False(Active("PausePage"));
+		// Resumed: the timer runs on.
+		Wait(1);
+		Assert.Equal("时间 - 02 : 29", Get<Text>("Timer").text);
 		Click("GameManger", "showLevelWinPopUp");
 		Assert.Equal(2, Count("Android: ShowAD"));
 		Assert.Equal(3, PlayerPrefs.GetInt(GameEnums.sTotalUnlockedLevels));

@@ -83,6 +83,10 @@ public class RuleTests : GameTest
 		Click("GameManger", "playerHealthBarStatus", 20);
 		Assert.Equal(0.05f, Get<Image>("HealthBar").fillAmount, 3);
 		Assert.True(Active("LevelFailedPage"));
+		// Later hits fail it no more.
+		Click("GameManger", "playerHealthBarStatus", 5);
+		Assert.Equal(1, Count("Android: ShowAD"));
+		Assert.Equal(1, Count("plays levelFailed"));
 	}
 
 	[Fact]
