@@ -40,8 +40,6 @@ public class MenuManager : MonoBehaviour {
 			showStore();
 	}
 
-	static Dictionary<string,int> aj;
-
 	public void More()
 	{
 		// Reaches the current Android activity through UnityPlayer.currentActivity, so the

@@ -367,6 +367,4 @@ public class TrainSelectionHandler : MonoBehaviour {
                 break;
 		}
 	}
-
-	private static Dictionary<string, int> ak;
 }
