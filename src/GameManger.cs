@@ -136,8 +136,7 @@ public class GameManger : MonoBehaviour
                 }
                 else
                 {
-                    GameObject blastEff =
-                        Instantiate(
+                    Instantiate(
                             airForceBlastEffect,
                             enemiesObj[enemyIndex].transform.position,
                             transform.rotation);
@@ -209,7 +208,7 @@ public class GameManger : MonoBehaviour
 
     public IEnumerator showPlayerHitEffect()
     {
-        GameObject missileHitEfe = Instantiate(
+        Instantiate(
             missileHitEffect,
             playerObj.transform.position,
             playerObj.transform.rotation);

@@ -121,7 +121,7 @@ public class MiniMapHandler : MonoBehaviour {
 			for(int i = 0; i < iTotalEnemies; i++)
 			{
 				
-				GameObject indicator = Instantiate(mg_EnemyIndicator) as GameObject;
+				GameObject indicator = Instantiate(mg_EnemyIndicator);
 				indicator.transform.parent = mg_MapBase.transform;
 				indicator.transform.localPosition = new Vector3(0f,0f,1f);
 				_arrEnemyIndicator.Add(indicator);
@@ -134,10 +134,10 @@ public class MiniMapHandler : MonoBehaviour {
 			for(int i = 0; i < diff; i++)
 			{
 				
-				GameObject indicator = Instantiate(mg_EnemyIndicator) as GameObject;
+				GameObject indicator = Instantiate(mg_EnemyIndicator);
 				indicator.transform.parent = mg_MapBase.transform;
 				indicator.transform.localPosition = new Vector3(0f,0f,1f);
-				_arrEnemyIndicator.Add((object)indicator);
+				_arrEnemyIndicator.Add(indicator);
 			}
 
 		}

@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => o != null;
 
-		public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
+		public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original as GameObject) as T;
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Engine.Clone(original as GameObject, position, rotation) as T;
 		public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add((obj, Engine.now + t));
 		public static Object FindObjectOfType(Type type) => Engine.Active().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
