@@ -37,7 +37,7 @@ public class GameManger : MonoBehaviour
     public int LevelTime = 150;
     public int start_time = 0;
 
-    private int min, sec, temp_time;
+    private int min, sec, remainingTime;
 
     public GameObject[] tankList = new GameObject[5];
 
@@ -91,7 +91,7 @@ public class GameManger : MonoBehaviour
 
         cam2 = GameObject.FindGameObjectWithTag("GunCamera");
         cam2.SetActive(false);
-        temp_time = LevelTime;
+        remainingTime = LevelTime;
         if (isTutorialFinish)
             start_time = (int)(Time.time);
     }
@@ -103,7 +103,7 @@ public class GameManger : MonoBehaviour
     [HideInInspector]
     public GameObject playerObj;
     public GameObject tankPos;
-    private float tempTime = 0;
+    private float lastBlastTime = 0;
 
     private bool showAirForceBlastEffect;
 
@@ -116,7 +116,7 @@ public class GameManger : MonoBehaviour
 
         if (showAirForceBlastEffect)
         {
-            if (0.7f - (Time.time - tempTime) <= 0)
+            if (0.7f - (Time.time - lastBlastTime) <= 0)
             {
                 if (enemyIndex == enemiesObj.Count)
                 {
@@ -151,7 +151,7 @@ public class GameManger : MonoBehaviour
                         .enemyHelathBar("airForce");
                 }
 
-                tempTime = Time.time;
+                lastBlastTime = Time.time;
                 enemyIndex++;
             }
         }
@@ -176,15 +176,15 @@ public class GameManger : MonoBehaviour
 
     public void timmerFunctionality()
     {
-        if (temp_time > 0)
+        if (remainingTime > 0)
         {
             if (buttonClick != GameState.levelFailedState)
             {
                 if (isTutorialFinish)
                 {
-                    temp_time = LevelTime - ((int)Time.time - start_time);
-                    min = temp_time / 60;
-                    sec = temp_time % 60;
+                    remainingTime = LevelTime - ((int)Time.time - start_time);
+                    min = remainingTime / 60;
+                    sec = remainingTime % 60;
 
                     if (min == 0 && sec < 10)
                     {
@@ -380,7 +380,7 @@ public class GameManger : MonoBehaviour
         SoundManager.instance.playAirForceMusic();
         yield return new WaitForSeconds(0.6f);
         showAirForceBlastEffect = true;
-        tempTime = Time.time;
+        lastBlastTime = Time.time;
     }
 
     /// <summary>

@@ -119,21 +119,21 @@ public class LevelSelection : MonoBehaviour {
 	
 	}
 
-	public void OnLevelClick(int _str)
+	public void OnLevelClick(int level)
 	{
-		Debug.Log("Dev>>>> Onlevelclick: "+_str);
+		Debug.Log("Dev>>>> Onlevelclick: "+level);
 		SoundManager.instance.playButtonClick();
 		Debug.Log ("OnLevelClick" + PlayerPrefs.GetInt (GameEnums.sTotalUnlockedLevels));
 		// Level numbers start at 1, and a number above the unlocked count is ignored.
-		if (_str > PlayerPrefs.GetInt (GameEnums.sTotalUnlockedLevels)) 
+		if (level > PlayerPrefs.GetInt (GameEnums.sTotalUnlockedLevels)) 
 		{
 			Debug.Log ("you have clicked on unlocked level...");
 			return;
 		}
-		GameEnums.sSceneToBeLoaded = "Level" + _str;
+		GameEnums.sSceneToBeLoaded = "Level" + level;
 		SceneManager.LoadScene("Loading");
-		Debug.Log ("OnLevelClick" + _str);
+		Debug.Log ("OnLevelClick" + level);
 		// This still runs, because LoadScene does not switch scenes until the frame ends.
-		GameEnums.iCurrentLevel = _str;
+		GameEnums.iCurrentLevel = level;
 	}
 }

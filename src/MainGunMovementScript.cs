@@ -5,7 +5,7 @@ public class MainGunMovementScript : MonoBehaviour {
 
 	// Use this for initialization
 	public float rotateSpeed;
-	GunState buttonClick;
+	GunState gunState;
 	int index;
 	float offset_Y;
 	float offset_X;
@@ -33,7 +33,7 @@ public class MainGunMovementScript : MonoBehaviour {
 
 
 		// Only left and right turn the gun, and moveUp and moveDown leave it as it is.
-		switch (buttonClick) {
+		switch (gunState) {
 		case GunState.defaultState:
 
 			break;
@@ -55,16 +55,16 @@ public class MainGunMovementScript : MonoBehaviour {
 	/// </summary>
 	public void defaultState()
 	{
-		buttonClick = GunState.defaultState;
+		gunState = GunState.defaultState;
 	}
 	public void turnLeft()
 	{
-		buttonClick = GunState.moveLeft;
+		gunState = GunState.moveLeft;
 	}
 	public void turnRight()
 	{
 		
-		buttonClick = GunState.moveRight;
+		gunState = GunState.moveRight;
 	}
 
 

@@ -188,9 +188,9 @@ public class TrainSelectionHandler : MonoBehaviour {
         
         
 		// Hides the previously shown tank before showing the new one; on the first call
-		// previousLevel is 0.
-		tanks [previousLevel].SetActive (false);
-		tankDetails [previousLevel].SetActive (false);
+		// previousTrain is 0.
+		tanks [previousTrain].SetActive (false);
+		tankDetails [previousTrain].SetActive (false);
 		
 		Instantiate (particleEffect, particleEffect.transform.position, particleEffect.transform.rotation);
 		
@@ -219,7 +219,7 @@ public class TrainSelectionHandler : MonoBehaviour {
 
     }
 
-	private int previousLevel;
+	private int previousTrain;
 
 	
 	IEnumerator ieOnClick(string _click) {
@@ -280,7 +280,7 @@ public class TrainSelectionHandler : MonoBehaviour {
 		case "leftArrow":
 				// Index is clamped at 0; the display is refreshed even if it did not change.
 				if(GameEnums.i_CurrentTrainSelected > 0) {
-						previousLevel = GameEnums.i_CurrentTrainSelected;
+						previousTrain = GameEnums.i_CurrentTrainSelected;
 						GameEnums.i_CurrentTrainSelected -= 1;
 						SoundManager.instance.playBlastSound();
 				}
@@ -291,7 +291,7 @@ public class TrainSelectionHandler : MonoBehaviour {
 		case "rightArrow":
 				// Index is clamped at the last entry of trainSelectRef.
 				if(GameEnums.i_CurrentTrainSelected < (trainSelectRef.Length - 1)) {
-						previousLevel = GameEnums.i_CurrentTrainSelected;
+						previousTrain = GameEnums.i_CurrentTrainSelected;
 						GameEnums.i_CurrentTrainSelected += 1;
 						SoundManager.instance.playBlastSound();
 				}
